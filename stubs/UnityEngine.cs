@@ -174,6 +174,11 @@ namespace UnityEngine
 					c.call();
 				}
 			}
+			// A player sees each label as it stands at the end of the frame.
+			foreach (UI.Text label in objects.SelectMany(o => o.components.OfType<UI.Text>()))
+			{
+				label.Draw();
+			}
 		}
 	}
 }
@@ -182,18 +187,15 @@ namespace UnityEngine.UI
 {
 	public class Text : Component
 	{
-		string shown;
+		public string text;
+		string drawn;
 
-		public string text
+		internal void Draw()
 		{
-			get => shown;
-			set
+			if (text != drawn)
 			{
-				if (value != shown)
-				{
-					Console.WriteLine(gameObject.name + ": " + value);
-				}
-				shown = value;
+				Console.WriteLine(gameObject.name + ": " + text);
+				drawn = text;
 			}
 		}
 	}
