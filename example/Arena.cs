@@ -72,7 +72,7 @@ public static class Arena
 				Run(seconds);
 				foreach (GameObject shown in Engine.objects)
 				{
-					if (shown.GetComponent<AIMovement>() != null)
+					if (shown.GetComponent<AIMovement>() != null || shown.tag == "Respawn")
 					{
 						Console.WriteLine(shown.name + " " + shown.tag + " " + shown.transform.position);
 					}
