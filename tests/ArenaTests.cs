@@ -98,11 +98,12 @@ public class ArenaTests
 	{
 		ShowPanels.maxBots = 1;
 		Arena.Build();
-		Rigidbody body = Ball("Bot1").GetComponent<Rigidbody>();
+		GameObject bot = Ball("Bot1");
+		Rigidbody body = bot.GetComponent<Rigidbody>();
 		Arena.Run(2.1f);
-		new GameObject("Rival") { tag = "hit" }.AddComponent<Collider>();
-		GameObject.Find("Bot1").SendMessage("OnTriggerEnter", GameObject.Find("Rival").GetComponent<Collider>());
-		GameObject.Find("Bot1").SendMessage("OnTriggerStay", GameObject.Find("Rival").GetComponent<Collider>());
+		Collider rival = new GameObject("Rival") { tag = "hit" }.AddComponent<Collider>();
+		bot.SendMessage("OnTriggerEnter", rival);
+		bot.SendMessage("OnTriggerStay", rival);
 		Vector3 stunned = body.velocity;
 		Arena.Run(0.6f);
 		Assert.Equal(stunned, body.velocity);
