@@ -27,6 +27,13 @@ public class ArenaTests
 	static string Label(string name) => GameObject.Find(name).GetComponent<Text>().text;
 	static GameObject Ball(string name) => GameObject.Find(name);
 
+	static Rigidbody LoneBall()
+	{
+		ShowPanels.maxBots = 1;
+		Arena.Build();
+		return Ball("Bot1").GetComponent<Rigidbody>();
+	}
+
 	[Fact]
 	public void MenuLabelsFollowTheChosenLivesAndBots()
 	{
@@ -76,10 +83,7 @@ public class ArenaTests
 	[Fact]
 	public void LoneOpponentOnlyDrifts()
 	{
-		ShowPanels.maxBots = 1;
-		Arena.Build();
-		GameObject bot = Ball("Bot1");
-		Rigidbody body = bot.GetComponent<Rigidbody>();
+		Rigidbody body = LoneBall();
 		bool left = false, right = false;
 		for (int i = 0; i < 200; i++)
 		{
@@ -87,7 +91,7 @@ public class ArenaTests
 			Arena.Run(0.02f);
 			left |= body.velocity.x < x;
 			right |= body.velocity.x > x;
-			Assert.Equal("Player", bot.tag);
+			Assert.Equal("Player", body.tag);
 		}
 		Assert.True(left && right);
 		Assert.Equal(0, body.velocity.z);
@@ -96,14 +100,11 @@ public class ArenaTests
 	[Fact]
 	public void TouchPlaysBamAndAHitBallStuns()
 	{
-		ShowPanels.maxBots = 1;
-		Arena.Build();
-		GameObject bot = Ball("Bot1");
-		Rigidbody body = bot.GetComponent<Rigidbody>();
+		Rigidbody body = LoneBall();
 		Arena.Run(2.1f);
 		Collider rival = new GameObject("Rival") { tag = "hit" }.AddComponent<Collider>();
-		bot.SendMessage("OnTriggerEnter", rival);
-		bot.SendMessage("OnTriggerStay", rival);
+		body.gameObject.SendMessage("OnTriggerEnter", rival);
+		body.gameObject.SendMessage("OnTriggerStay", rival);
 		Vector3 stunned = body.velocity;
 		Arena.Run(0.6f);
 		Assert.Equal(stunned, body.velocity);
