@@ -42,8 +42,8 @@ public class AIMovement : MonoBehaviour
     }
 
     // Runs only after at least one life is lost, so an untouched opponent never takes the
-    // lowest-score record.
-    if(maxlives != maxTemp){
+    // lowest-score record, and only while alive, so a lost one keeps it reset.
+    if(isAlive && maxlives != maxTemp){
       if(maxlives < controllerManager.highScore){
         controllerManager.highScore = maxlives;
         controllerManager.hsName = gameObject.name;
@@ -170,8 +170,9 @@ public class AIMovement : MonoBehaviour
       }
     }
 
-    if (maxlives <= 0)
+    if (maxlives <= 0 && isAlive)
     {
+      isAlive = false;
       score.lowestScore.text = gameObject.name + " Lost!";
       rb.AddForce(Vector3.up * power);
       // Resets the record so the surviving opponents can compete for it again.
@@ -179,8 +180,9 @@ public class AIMovement : MonoBehaviour
       Destroy(gameObject, 2);
     }
 
-    // Requiring no "hit" objects waits for every attack tag to clear before a winner is declared.
-    if (GameObject.FindGameObjectsWithTag("Player").Length == 1 && GameObject.FindGameObjectsWithTag("hit").Length == 0)
+    // Requiring no "hit" objects waits for every attack tag to clear before a winner is declared;
+    // isDone declares it once.
+    if (!score.isDone && GameObject.FindGameObjectsWithTag("Player").Length == 1 && GameObject.FindGameObjectsWithTag("hit").Length == 0)
     {
       score.isDone = true;
       score.lowestScore.text = gameObject.name + " Won!";

@@ -152,7 +152,11 @@ public class ArenaTests
 		Play("run 0.02", "fall Bot1", "run 0.02");
 		Assert.Equal("Bot1 Lost!", Label("Score label"));
 		Assert.Equal(int.MaxValue, controllerManager.highScore);
-		Arena.Run(3);
+		Vector3 lost = Ball("Bot1").GetComponent<Rigidbody>().velocity;
+		Arena.Run(1);
+		Assert.Equal(lost, Ball("Bot1").GetComponent<Rigidbody>().velocity);
+		Assert.Equal(int.MaxValue, controllerManager.highScore);
+		Arena.Run(2);
 		Assert.Null(Ball("Bot1"));
 		Assert.Equal("Bot2 Won!", Label("Score label"));
 		Arena.Run(5);
