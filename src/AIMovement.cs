@@ -15,8 +15,8 @@ public class AIMovement : MonoBehaviour
   public float cooldown = 2.0f;
   private float stunTemp;
   private float cooldownTemp;
-  private int maxlives = ShowPanels.maxLives;
-  private int maxTemp;
+  private int lives = ShowPanels.maxLives;
+  private int startLives;
   public ushort speed = 6;
   public ushort power = 100;
   private bool isAlive = true;
@@ -27,8 +27,8 @@ public class AIMovement : MonoBehaviour
     bam = GetComponent<AudioSource>();
     cooldownTemp = 0.0f;
     stunTemp = 2.0f;
-    maxlives = ShowPanels.maxLives;
-    maxTemp = maxlives;
+    lives = ShowPanels.maxLives;
+    startLives = lives;
     respawn = GameObject.FindWithTag("Respawn").transform;
     Advertisement.Initialize("YOUR_GAME_ID");
   }
@@ -43,9 +43,9 @@ public class AIMovement : MonoBehaviour
 
     // Runs only after at least one life is lost, so an untouched opponent never takes the
     // lowest-score record, and only while alive, so a lost one keeps it reset.
-    if(isAlive && maxlives != maxTemp){
-      if(maxlives < controllerManager.highScore){
-        controllerManager.highScore = maxlives;
+    if(isAlive && lives != startLives){
+      if(lives < controllerManager.highScore){
+        controllerManager.highScore = lives;
         controllerManager.hsName = gameObject.name;
       }
     }
@@ -170,7 +170,7 @@ public class AIMovement : MonoBehaviour
       }
     }
 
-    if (maxlives <= 0 && isAlive)
+    if (lives <= 0 && isAlive)
     {
       isAlive = false;
       score.lowestScore.text = gameObject.name + " Lost!";
@@ -211,7 +211,7 @@ public class AIMovement : MonoBehaviour
       }
       // OnTriggerStay can fire on several physics steps while still inside the hole; moving to the
       // respawn point right away keeps this to one life per fall.
-      maxlives--;
+      lives--;
       if (respawn != null)
       {
         transform.position = respawn.position;
